@@ -49,7 +49,7 @@ namespace Calvelin.Scaner.SS
             {
                 bool duplicate = false;
                 ParamDb_Node node = item.owner;
-                if( node.NameTag.DuplicationLevel != DUPLICATION_LEVEL.NONE ){
+                if( node.NameTag.DuplicationLevel != DuplicateAlert.NoProblem ){
                     duplicate = node.CheckDuplicationNameTag( sz, true );
                 }
                 if( duplicate == false ){

@@ -16,6 +16,7 @@ namespace Calvelin.Scaner.SS
         Input = 1,
         List = 2,
         Checked = 3,
+        Output = 5,
         Button = 4
     }
 } // namespace Calvelin.Scaner.SS
