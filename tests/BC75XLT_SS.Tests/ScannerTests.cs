@@ -34,6 +34,7 @@ namespace BC75XLT_SS.Tests
         {
             scanner.Kill();
             scanner.WaitForExit();
+            File.Delete(port);
         }
 
         private static void Run(ProgressBox form)
