@@ -410,7 +410,6 @@ namespace Calvelin.Scaner.SS
     // ファイルオーバーロードメソッド
     public override bool FromGui(string sz)
     {
-      value = Default;
       int n;
       if ((int.TryParse (sz, out n) == true) && (MinValue <= n) && (n <= Maximum)) {
         if (value != n) {

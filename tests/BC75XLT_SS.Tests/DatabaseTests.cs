@@ -48,6 +48,13 @@ namespace BC75XLT_SS.Tests
             Assert.False(bank.ChannelList[3].Lockout.Value);
             Assert.True(Database.ChannelDatabase.SystemList[2].Lockout.Value);
             Assert.False(Database.ChannelDatabase.SystemList[1].Lockout.Value);
+            Assert.Equal(new[] { "C-Freq" }, channel.GetFileItemTags());
+
+            Database.ClearModified();
+            Assert.False(channel.MyId.FromGui("abc"));
+            Assert.Equal(33, channel.MyId.Value);
+            Assert.True(channel.MyId.FromGui("33"));
+            Assert.False(Database.IsModified());
         }
 
         [Fact]

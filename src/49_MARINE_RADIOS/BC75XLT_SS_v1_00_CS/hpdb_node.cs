@@ -116,7 +116,7 @@ namespace Calvelin.Scaner.SS {
         public virtual List<string> GetFileItemTags() {
             List<string> Tags = new List<string>();
             Tags.Add(this.CommandTag);
-            return null;
+            return Tags;
         }
         public virtual string GetCommandTag() { return this.CommandTag; }
         public override string ToString() {
