@@ -29,11 +29,11 @@ namespace Calvelin.Scaner.SS
         private int MaxSubItems;
         private ToolStripMenuItem CleanToolStripMenuItem;
 
-        public GuiGridPanel(TParent Parent, List<TChildren> itmes, int MaxSubItems, bool bEnableCleanChannelMenu)
+        public GuiGridPanel(TParent Parent, List<TChildren> items, int MaxSubItems, bool bEnableCleanChannelMenu)
         {
             InitializeComponent();
             ParentNode = Parent;
-            Items = itmes;
+            Items = items;
             this.MaxSubItems = MaxSubItems;
             guiDataGrid = new GuiGridView<TParent, TChildren>(this.dataGrid, null, ParentNode, Items, false);   
             for (int i = 0; i < this.contextMenu.Items.Count; i++)

@@ -32,10 +32,10 @@ namespace Calvelin.Scaner.SS
         /// エラーダイアログを表示します.
         /// </summary>
         /// <param name="MsgID">メッセージID</param>
-        /// <param name="AdditiveIinformation">追加メッセージ</param>
-        internal static DialogResult Show(SntlMsgId MsgID, string AdditiveIinformation)
+        /// <param name="AdditionalInformation">追加メッセージ</param>
+        internal static DialogResult Show(SntlMsgId MsgID, string AdditionalInformation)
         {
-            string message = SentinelMessage.MessageDictionary[MsgID] + "\n\n" + AdditiveIinformation;
+            string message = SentinelMessage.MessageDictionary[MsgID] + "\n\n" + AdditionalInformation;
             return Show(message, SntlMsgLevel.Error);
         }
 
@@ -44,10 +44,10 @@ namespace Calvelin.Scaner.SS
         /// </summary>
         /// <param name="MsgID">メッセージID</param>
         /// <param name="Level">メッセージレベル</param>
-        /// <param name="AdditiveIinformation">追加メッセージ</param>
-        internal static DialogResult Show(SntlMsgId MsgID, SntlMsgLevel Level, string AdditiveIinformation)
+        /// <param name="AdditionalInformation">追加メッセージ</param>
+        internal static DialogResult Show(SntlMsgId MsgID, SntlMsgLevel Level, string AdditionalInformation)
         {
-            string message = SentinelMessage.MessageDictionary[MsgID] + "\n\n" + AdditiveIinformation;
+            string message = SentinelMessage.MessageDictionary[MsgID] + "\n\n" + AdditionalInformation;
             return Show(message, Level);
         }
 

@@ -3,7 +3,7 @@ namespace Calvelin.Scaner.SS {
     /// チャンネルを示すクラスです。
     /// </summary>
     public class hpdbCFrequency : ParamDb_Node {
-        public string GridRowHeade = "";
+        public string GridRowHeader = "";
         public FrequencyItem Frequency;
         public ModulationItem Modulation;
         public DelayItem Delay;
@@ -71,7 +71,7 @@ namespace Calvelin.Scaner.SS {
         }
 
         public override string RowHeader(int row) {
-            return this.GridRowHeade;
+            return this.GridRowHeader;
         }
     }
 }

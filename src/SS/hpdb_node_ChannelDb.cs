@@ -14,7 +14,7 @@ namespace Calvelin.Scaner.SS {
                 for (int iChannel = 0; iChannel < 30; iChannel++) {
                     int iChNo = iBank * 30 + iChannel + 1;
                     hpdbCFrequency channel = new hpdbCFrequency(bank);
-                    channel.GridRowHeade = "CH" + iChNo.ToString("d3");
+                    channel.GridRowHeader = "CH" + iChNo.ToString("d3");
                     channel.MyId.Value = iChNo;
                     bank.ChannelList.Add(channel);
                 }

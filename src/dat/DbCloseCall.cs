@@ -4,7 +4,7 @@ namespace Calvelin.Scaner.SS
 {
     public class DbCloseCall : ParamDb_Node
     {
-        public CcModetem            Mode;
+        public CcModeItem           Mode;
         public CcBandsItem          Bands;
         public CcAlertToneItem      AlertTone;
         public CcAlertLightItem     AlertLight;
@@ -14,7 +14,7 @@ namespace Calvelin.Scaner.SS
         {
             Sdbn_Level = SDBN_LEVEL.Root;
 
-            Mode        = new CcModetem( this );
+            Mode        = new CcModeItem( this );
             Bands       = new CcBandsItem( this );
             AlertTone   = new CcAlertToneItem( this );
             AlertLight  = new CcAlertLightItem( this );

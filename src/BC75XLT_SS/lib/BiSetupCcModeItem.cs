@@ -2,9 +2,9 @@ using System.Windows.Forms;
 
 namespace Calvelin.Scaner.SS
 {
-    public class CcModetem : ListItem
+    public class CcModeItem : ListItem
     {
-        public CcModetem(ParamDb_Node owner)
+        public CcModeItem(ParamDb_Node owner)
             : base(owner)
         {
             TitleName = "Close Call Mode";

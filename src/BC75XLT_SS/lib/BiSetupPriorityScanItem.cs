@@ -9,11 +9,11 @@ namespace Calvelin.Scaner.SS
         {
             TitleName = "Priority Scan";
             DefaultIndex = 0;
-            table = PriorityScantList.GetParameterTable();
+            table = PriorityScanList.GetParameterTable();
         }
     }
 
-    internal static class PriorityScantList
+    internal static class PriorityScanList
     {
         public static ParameterTable[] GetParameterTable()
         {
