@@ -177,7 +177,7 @@ namespace Calvelin.Scaner.SS
     }
     //-------------------------------------------------------------------
     // 
-    public void GetFormControl()
+    public void GetFromControl()
     {
       control.EndEdit ();
       items.Clear ();

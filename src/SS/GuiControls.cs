@@ -9,7 +9,7 @@ namespace Calvelin.Scaner.SS
     public abstract class GuiGridPanelBase : Panel
     {
         public abstract void SetToControl();
-        public abstract void GetFormControl();
+        public abstract void GetFromControl();
         public abstract void EndEdit();
     }
 
@@ -50,9 +50,9 @@ namespace Calvelin.Scaner.SS
             guiDataGrid.SetToControl();
         }
 
-        public override void GetFormControl()
+        public override void GetFromControl()
         {
-            guiDataGrid.GetFormControl();
+            guiDataGrid.GetFromControl();
         }
 
         public override void EndEdit()

@@ -32,7 +32,7 @@ namespace BC75XLT_SS.Tests
             grid[1, 2].Value = "FM";
             grid[3, 2].Value = "L/O";
             grid[4, 2].Value = "P-Ch";
-            ((GuiGridPanelBase)grid.Parent).GetFormControl();
+            ((GuiGridPanelBase)grid.Parent).GetFromControl();
             Database.ChannelDatabase.BankLockoutArray.bands[2].Value = true;
 
             SaveAndLoad();
@@ -65,7 +65,7 @@ namespace BC75XLT_SS.Tests
             DataGridView grid = BankGrid(bank);
             grid[4, 0].Value = "P-Ch";
             grid[4, 1].Value = "P-Ch";
-            ((GuiGridPanelBase)grid.Parent).GetFormControl();
+            ((GuiGridPanelBase)grid.Parent).GetFromControl();
             Assert.False(bank.ChannelList[0].PriChannel.Value);
             Assert.True(bank.ChannelList[1].PriChannel.Value);
 

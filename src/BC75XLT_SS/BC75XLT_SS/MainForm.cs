@@ -130,12 +130,12 @@ namespace BC125AT_SS
         /// <summary>
         /// 表示中の画面の値をDatabaseへ取り込みます.
         /// </summary>
-        private void GetFormControl()
+        private void GetFromControl()
         {
             if (screen != null)
             {
                 screen.EndEdit();
-                screen.GetFormControl();
+                screen.GetFromControl();
             }
         }
 
@@ -151,7 +151,7 @@ namespace BC125AT_SS
         /// </summary>
         private bool ConfirmSave()
         {
-            GetFormControl();
+            GetFromControl();
             DialogResult result = SentinelMessage.ShowSaveConfirmDialog(FileName);
             if (result == DialogResult.Cancel)
             {
@@ -183,7 +183,7 @@ namespace BC125AT_SS
 
         internal bool SaveFile(string name)
         {
-            GetFormControl();
+            GetFromControl();
             try
             {
                 Database.Save(name);
@@ -278,7 +278,7 @@ namespace BC125AT_SS
 
         private void readMenuItem_Click(object sender, EventArgs e)
         {
-            GetFormControl();
+            GetFromControl();
             using (AccessHomePatrolForm form = new AccessHomePatrolForm(false, Settings.Default.ComPort))
             {
                 form.ShowDialog(this);
@@ -293,7 +293,7 @@ namespace BC125AT_SS
 
         private void writeMenuItem_Click(object sender, EventArgs e)
         {
-            GetFormControl();
+            GetFromControl();
             using (AccessHomePatrolForm form = new AccessHomePatrolForm(true, Settings.Default.ComPort))
             {
                 form.ShowDialog(this);
@@ -317,7 +317,7 @@ namespace BC125AT_SS
 
         private void treeView_BeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
-            GetFormControl();
+            GetFromControl();
         }
 
         private void treeView_AfterSelect(object sender, TreeViewEventArgs e)

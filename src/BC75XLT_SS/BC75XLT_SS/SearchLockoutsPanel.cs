@@ -34,7 +34,7 @@ namespace BC125AT_SS
             frequencyList.EndUpdate();
         }
 
-        public override void GetFormControl()
+        public override void GetFromControl()
         {
         }
 

@@ -64,11 +64,11 @@ namespace BC125AT_SS
             foreach (GuiCheckedListBox checkedList in checkedLists) checkedList.SetToControl();
         }
 
-        public override void GetFormControl()
+        public override void GetFromControl()
         {
-            if (grid != null) grid.GetFormControl();
-            foreach (GuiCombobox combobox in comboboxes) combobox.GetFormControl();
-            foreach (GuiCheckedListBox checkedList in checkedLists) checkedList.GetFormControl();
+            if (grid != null) grid.GetFromControl();
+            foreach (GuiCombobox combobox in comboboxes) combobox.GetFromControl();
+            foreach (GuiCheckedListBox checkedList in checkedLists) checkedList.GetFromControl();
         }
 
         public override void EndEdit()

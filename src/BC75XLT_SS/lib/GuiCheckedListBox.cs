@@ -31,10 +31,10 @@ namespace Calvelin.Scaner.SS
 
         private void Event_SelectedValueChanged( object sender, System.EventArgs e )
         {
-            GetFormControl();
+            GetFromControl();
         }
 
-        public void GetFormControl()
+        public void GetFromControl()
         {
             for( int i = 0 ; i < control.Items.Count ; i++ ){
                 bool sel = control.GetItemChecked( i );

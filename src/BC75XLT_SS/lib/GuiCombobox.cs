@@ -48,7 +48,7 @@ namespace Calvelin.Scaner.SS
             }
         }
 
-        public void GetFormControl()
+        public void GetFromControl()
         {
             item.FromGui(control.Text.ToString());
         }
@@ -57,7 +57,7 @@ namespace Calvelin.Scaner.SS
         {
             if (item.IsValidated(control.Text))
             {
-                GetFormControl();
+                GetFromControl();
             }
             else
             {
@@ -67,7 +67,7 @@ namespace Calvelin.Scaner.SS
 
         private void EventSelectedIndexChanged(object sender, System.EventArgs e)
         {
-            GetFormControl();
+            GetFromControl();
         }
 
         public void Refresh()

@@ -34,7 +34,7 @@ namespace Calvelin.Scaner.SS
         /// <summary>
         /// コントロールからデータを受取る。
         /// </summary>
-        public void GetFormControl( )
+        public void GetFromControl( )
         {
             // 末尾のスペースは取り除いてから、登録する
             item.FromGui( control.Text.TrimEnd(' '));
@@ -53,7 +53,7 @@ namespace Calvelin.Scaner.SS
                     duplicate = node.CheckDuplicationNameTag( sz, true );
                 }
                 if( duplicate == false ){
-                    GetFormControl();
+                    GetFromControl();
                 }
                 else{
                     SentinelMessage.Show( node.NameTag.GetEditorTitle() + " already exists." );
