@@ -126,16 +126,16 @@ namespace Calvelin.Scaner.SS
         }
         ItemClass itemclass = GuiItems[x];
         if (itemclass.ItemType == ItemType.Output || itemclass.ItemType == ItemType.Input) {
-          DataGridViewTextBoxColumn textColumnSample = new DataGridViewTextBoxColumn();
-          textColumnSample.Name = GuiItems[x].GetEditorTitle ();
-          textColumnSample.HeaderText = GuiItems[x].GetEditorTitle ();
-          textColumnSample.MaxInputLength = itemclass.MaxLength;
-          textColumnSample.Width = ColumnLength;
-          textColumnSample.SortMode = DataGridViewColumnSortMode.NotSortable;
+          DataGridViewTextBoxColumn textColumn = new DataGridViewTextBoxColumn();
+          textColumn.Name = GuiItems[x].GetEditorTitle ();
+          textColumn.HeaderText = GuiItems[x].GetEditorTitle ();
+          textColumn.MaxInputLength = itemclass.MaxLength;
+          textColumn.Width = ColumnLength;
+          textColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
           if (itemclass.ItemType == ItemType.Output) {
-            textColumnSample.ReadOnly = true;
+            textColumn.ReadOnly = true;
           }
-          control.Columns.Add (textColumnSample);
+          control.Columns.Add (textColumn);
         }
         else if (itemclass.ItemType == ItemType.Button) {
           DataGridViewButtonColumn buttonColumn = new DataGridViewButtonColumn();
@@ -147,16 +147,16 @@ namespace Calvelin.Scaner.SS
         }
         else {
           ListItem listitem = itemclass as ListItem;
-          DataGridViewComboBoxColumn listColumnSample = new DataGridViewComboBoxColumn();
+          DataGridViewComboBoxColumn listColumn = new DataGridViewComboBoxColumn();
           List<String> list = listitem.GetGuiChoices ();
           foreach (string item in list) {
-            listColumnSample.Items.Add (item);
+            listColumn.Items.Add (item);
           }
-          listColumnSample.Name = GuiItems[x].GetEditorTitle ();
-          listColumnSample.HeaderText = GuiItems[x].GetEditorTitle ();
-          listColumnSample.Width = ColumnLength + 3;
-          listColumnSample.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
-          control.Columns.Add (listColumnSample);
+          listColumn.Name = GuiItems[x].GetEditorTitle ();
+          listColumn.HeaderText = GuiItems[x].GetEditorTitle ();
+          listColumn.Width = ColumnLength + 3;
+          listColumn.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
+          control.Columns.Add (listColumn);
         }
       }
       //-----------------------------------------------------------------
@@ -450,7 +450,7 @@ namespace Calvelin.Scaner.SS
         int clipboardCells_cur = 0;
         // -----------------------------------------------------------
         // カレントグリッドの範囲取得
-        int copyEndIdx = control.SelectedCells.Count;
+        int selectedCellCount = control.SelectedCells.Count;
         int grid_cs = control.SelectedCells[0].ColumnIndex;
         int grid_rs = control.SelectedCells[0].RowIndex;
         int grid_ce = control.SelectedCells[0].ColumnIndex;
@@ -463,7 +463,7 @@ namespace Calvelin.Scaner.SS
         }
         // -----------------------------------------------------------
         // クリップボードセルがあまるなら、例外
-        if ((copyEndIdx % clipboardCells.Count) != 0) {
+        if ((selectedCellCount % clipboardCells.Count) != 0) {
           throw new ApplicationException (SentinelMessage.GetMessage (SntlMsgId.ErrorPasteFormat));
         }
         // -----------------------------------------------------------
@@ -489,7 +489,7 @@ namespace Calvelin.Scaner.SS
     // 貼り付け、一桁の要求
     private void CellPaste (int column, int row, string value, StringBuilder PasteError)
     {
-      bool bProgress = false;
+      bool bRefresh = false;
       //-----------------------------------------------------------------
       // グリッドの状態確認
       ItemClass itemClass = control [column, row].Tag as ItemClass;
@@ -497,7 +497,7 @@ namespace Calvelin.Scaner.SS
         if (itemClass.IsActive () == true ){
           if (itemClass.FromGui (value) == true) {
             control [column, row].Value = itemClass.ToString ();
-            bProgress |= itemClass.RefreshEditorRequest;
+            bRefresh |= itemClass.RefreshEditorRequest;
           }
           else {
             PasteError.Append ("You can not paste \"" + value + "\" to " + itemClass.Title + ". " + "(Column=" + (column+1).ToString() + " , " + "Row=" + (row+1).ToString() + ")\n");
@@ -510,7 +510,7 @@ namespace Calvelin.Scaner.SS
       }
       // -------------------------------------------------------------
       // 
-      if (bProgress == true) {
+      if (bRefresh == true) {
         Refresh ();
       }
     }

@@ -27,9 +27,9 @@ namespace Calvelin.Scaner.SS
         private ToolStripMenuItem pasteToolStripMenuItem;
         private List<TChildren> Items;
         private int MaxSubItems;
-        private ToolStripMenuItem CleanToolStripMenuItem;
+        private ToolStripMenuItem clearToolStripMenuItem;
 
-        public GuiGridPanel(TParent Parent, List<TChildren> items, int MaxSubItems, bool bEnableCleanChannelMenu)
+        public GuiGridPanel(TParent Parent, List<TChildren> items, int MaxSubItems, bool bEnableClearChannelMenu)
         {
             InitializeComponent();
             ParentNode = Parent;
@@ -38,9 +38,9 @@ namespace Calvelin.Scaner.SS
             guiDataGrid = new GuiGridView<TParent, TChildren>(this.dataGrid, null, ParentNode, Items, false);   
             for (int i = 0; i < this.contextMenu.Items.Count; i++)
             {
-                if (this.contextMenu.Items[i].Name == this.CleanToolStripMenuItem.Name)
+                if (this.contextMenu.Items[i].Name == this.clearToolStripMenuItem.Name)
                 {
-                    this.contextMenu.Items[i].Enabled = bEnableCleanChannelMenu;
+                    this.contextMenu.Items[i].Enabled = bEnableClearChannelMenu;
                 }
             }
         }
@@ -141,7 +141,7 @@ namespace Calvelin.Scaner.SS
             this.selectAllToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.copyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.pasteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.CleanToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.clearToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             ((System.ComponentModel.ISupportInitialize)(this.dataGrid)).BeginInit();
             this.contextMenu.SuspendLayout();
             this.SuspendLayout();
@@ -157,14 +157,14 @@ namespace Calvelin.Scaner.SS
             this.dataGrid.Size = new System.Drawing.Size(331, 349);
             this.dataGrid.TabIndex = 2;
             // 
-            // dcvy_ContextMenu
+            // contextMenu
             // 
             this.contextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.selectAllToolStripMenuItem,
             this.copyToolStripMenuItem,
             this.pasteToolStripMenuItem,
-            this.CleanToolStripMenuItem});
-            this.contextMenu.Name = "dcvy_ContextMenu";
+            this.clearToolStripMenuItem});
+            this.contextMenu.Name = "contextMenu";
             this.contextMenu.Size = new System.Drawing.Size(178, 92);
             // 
             // selectAllToolStripMenuItem
@@ -191,12 +191,12 @@ namespace Calvelin.Scaner.SS
             this.pasteToolStripMenuItem.Text = "Paste";
             this.pasteToolStripMenuItem.Click += new System.EventHandler(this.pasteToolStripMenuItem_Click);
             // 
-            // CleanToolStripMenuItem
+            // clearToolStripMenuItem
             // 
-            this.CleanToolStripMenuItem.Name = "CleanToolStripMenuItem";
-            this.CleanToolStripMenuItem.Size = new System.Drawing.Size(177, 22);
-            this.CleanToolStripMenuItem.Text = "Clear Channel";
-            this.CleanToolStripMenuItem.Click += new System.EventHandler(this.clearToolStripMenuItem_Click);
+            this.clearToolStripMenuItem.Name = "clearToolStripMenuItem";
+            this.clearToolStripMenuItem.Size = new System.Drawing.Size(177, 22);
+            this.clearToolStripMenuItem.Text = "Clear Channel";
+            this.clearToolStripMenuItem.Click += new System.EventHandler(this.clearToolStripMenuItem_Click);
             // 
             // Grid_Panel
             // 

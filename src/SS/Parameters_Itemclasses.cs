@@ -132,37 +132,37 @@ namespace Calvelin.Scaner.SS
 
     //-----------------------------------------------------------------
     // 
-    protected int fleMaxLength
+    protected int maxLength
     = 0;
     //--------------------------------------------------------------
     //
-    protected string fleTitleName
+    protected string editorTitleName
     = null;
     //-----------------------------------------------------------------
     // Grid オーバーロードメソッド
     public virtual int MaxLength {
       get {
-        if (fleMaxLength == 0) {
+        if (maxLength == 0) {
           return GetWidth ();
         }
-        return fleMaxLength;
+        return maxLength;
       }
     }
     //-----------------------------------------------------------------
     // Grid オーバーロードメソッド
     public virtual string GetEditorTitle ()
     {
-      if (fleTitleName == null ) {
+      if (editorTitleName == null ) {
         return TitleName;
       }
-      return fleTitleName;
+      return editorTitleName;
     }
     //-----------------------------------------------------------------
     // Grid オーバーロードメソッド
     public virtual void SetEditorTitle (string sz)
     {
-      if (fleTitleName != sz) {
-        fleTitleName = sz;
+      if (editorTitleName != sz) {
+        editorTitleName = sz;
       }
 
     }
@@ -276,7 +276,7 @@ namespace Calvelin.Scaner.SS
     public AlphaTagItem(ParamDb_Node owner)  : base (owner)
     {
       this.TitleName = "Name";
-      this.fleMaxLength = 16;
+      this.maxLength = 16;
     }
 
     //-----------------------------------------------------------------
@@ -313,7 +313,7 @@ namespace Calvelin.Scaner.SS
     // 
     public override bool IsValidated (string data)
     {
-      if (data.Length > this.fleMaxLength) {
+      if (data.Length > this.maxLength) {
         SentinelMessage.Show (SntlMsgId.OverLength);
         return false;
       }

@@ -13,9 +13,9 @@ namespace Calvelin.Scaner.SS
     {
         protected List<string> ProgressMessages = new List<string>();
         protected List<int> ProgressPercentages = new List<int>();   // 各段階が占めるバーの割合
-        protected SntlMsgId szId_Complete;
-        protected SntlMsgId szId_Failure;
-        protected SntlMsgId szId_Cancel;
+        protected SntlMsgId msgId_Complete;
+        protected SntlMsgId msgId_Failure;
+        protected SntlMsgId msgId_Cancel;
         public bool bInitialRequest = false;
 
         private int Stage = 0;
@@ -80,19 +80,19 @@ namespace Calvelin.Scaner.SS
             }
             else if (e.Error != null || e.Result != null)
             {
-                SentinelMessage.Show(szId_Failure, e.Error != null ? e.Error.Message : e.Result.ToString());
+                SentinelMessage.Show(msgId_Failure, e.Error != null ? e.Error.Message : e.Result.ToString());
                 DialogResult = DialogResult.Abort;
             }
             else
             {
-                SentinelMessage.Show(szId_Complete, SntlMsgLevel.Information);
+                SentinelMessage.Show(msgId_Complete, SntlMsgLevel.Information);
                 DialogResult = DialogResult.OK;
             }
         }
 
         private void cancelButton_Click(object sender, EventArgs e)
         {
-            if (SentinelMessage.Show(szId_Cancel, SntlMsgLevel.Confirm) == DialogResult.OK)
+            if (SentinelMessage.Show(msgId_Cancel, SntlMsgLevel.Confirm) == DialogResult.OK)
             {
                 worker.CancelAsync();
             }

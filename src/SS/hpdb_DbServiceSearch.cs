@@ -15,18 +15,18 @@ namespace Calvelin.Scaner.SS {
         public DbServiceSearch(ParamDb_Node parent) : base(parent) {
             this.Sdbn_Level = SDBN_LEVEL.Root;
 
-            CheckBoxItem[] offback = new CheckBoxItem[ServiceRangeName.Length];
+            CheckBoxItem[] lockouts = new CheckBoxItem[ServiceRangeName.Length];
 
             for (int i = 0; i < ServiceRangeName.Length; i++) {
                 ss_ServiceBank Bank = new ss_ServiceBank(this);
                 Bank.MyId.Value = i + 1;
                 Bank.NameTag.FromFile(ServiceRangeName[i]);
                 this.BankList.Add(Bank);
-                offback[i] = Bank.Lockout as CheckBoxItem;
+                lockouts[i] = Bank.Lockout as CheckBoxItem;
                 Bank.Lockout.Title = ServiceRangeName[i];
             }
             SrchBanksAvoid = new CheckBoxListItem(this);
-            SrchBanksAvoid.bands = offback;
+            SrchBanksAvoid.bands = lockouts;
         }
         public override List<string> GetFileItemTags() {
             List<string> Tags = new List<string>();

@@ -22,15 +22,15 @@ namespace Calvelin.Scaner.SS {
             }
 
             // バンクロックアウト配列
-            CheckBoxItem[] offback = new CheckBoxItem[10];
+            CheckBoxItem[] lockouts = new CheckBoxItem[10];
             for (int iBank = 0; iBank < 10; iBank++) {
-                offback[iBank] = this.SystemList[iBank].Lockout;
+                lockouts[iBank] = this.SystemList[iBank].Lockout;
                 this.SystemList[iBank].Lockout.Title = "Bank " + (iBank + 1).ToString();
                 this.SystemList[iBank].NameTag.FromFile("Bank " + (iBank + 1).ToString());
                 this.SystemList[iBank].MyId.Value = iBank + 1;
             }
             this.BankLockoutArray = new CheckBoxListItem(this);
-            this.BankLockoutArray.bands = offback;
+            this.BankLockoutArray.bands = lockouts;
         }
         public override List<string> GetFileItemTags() {
             List<string> Tags = new List<string>();

@@ -93,9 +93,9 @@ namespace Calvelin.Scaner.SS
                 SioItems = new ItemClass[]{ gll };
                 base.WriteToTarget(worker, e, rmt);
                 i++;
-                int A = (i*1000/Total+5)/10;
-                if (A != ProgressPercentage){
-                    ProgressPercentage = A;
+                int NewPercentage = (i*1000/Total+5)/10;
+                if (NewPercentage != ProgressPercentage){
+                    ProgressPercentage = NewPercentage;
                     worker.ReportProgress(ProgressPercentage);
                 }
             }

@@ -74,7 +74,7 @@ namespace Calvelin.Scaner.SS
         /// <param name="bCheckResponse">OK ERRチェックを行うかどうか</param>
         internal void Command( string Request, bool bCheckResponse, bool bRetry, int Timeout )
         {
-            int h = ComPort.ReadTimeout;
+            int r = ComPort.ReadTimeout;
             ComPort.ReadTimeout = Timeout;
 
             try{
@@ -85,7 +85,7 @@ namespace Calvelin.Scaner.SS
                 throw e;
             }
             finally{
-                ComPort.ReadTimeout = h;
+                ComPort.ReadTimeout = r;
             }
         }
 
@@ -158,7 +158,7 @@ namespace Calvelin.Scaner.SS
             }
         }
 
-        internal void dummy()
+        internal void SendEmptyCommand()
         {
             int r = ComPort.ReadTimeout;
             int w = ComPort.WriteTimeout;

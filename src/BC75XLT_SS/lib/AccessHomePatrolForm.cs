@@ -57,9 +57,9 @@ namespace Calvelin.Scaner.SS
                     0
               };
 
-                szId_Complete  = SntlMsgId.CompleteWritingToTarget;
-                szId_Failure   = SntlMsgId.FailureWriteToTarget;
-                szId_Cancel    = SntlMsgId.ConfirmRestoreSetting;
+                msgId_Complete  = SntlMsgId.CompleteWritingToTarget;
+                msgId_Failure   = SntlMsgId.FailureWriteToTarget;
+                msgId_Cancel    = SntlMsgId.ConfirmRestoreSetting;
             }
             else{
                 NewMessages = new string[] {
@@ -86,9 +86,9 @@ namespace Calvelin.Scaner.SS
                     0
                 };
 
-                szId_Complete  = SntlMsgId.CompleteReadingFormTarget;
-                szId_Failure   = SntlMsgId.FailureReadingFormTarget;
-                szId_Cancel    = SntlMsgId.ConfirmRestoreSetting;
+                msgId_Complete  = SntlMsgId.CompleteReadingFormTarget;
+                msgId_Failure   = SntlMsgId.FailureReadingFormTarget;
+                msgId_Cancel    = SntlMsgId.ConfirmRestoreSetting;
             }
             ProgressMessages.Clear();
             ProgressMessages.AddRange( NewMessages );
@@ -114,7 +114,7 @@ namespace Calvelin.Scaner.SS
                     Rmt = new Remote();
                     Rmt.Open(PortName);
 
-                    Rmt.dummy();
+                    Rmt.SendEmptyCommand();
                     string ModelName = Rmt.GetModelName();
                     if( string.IsNullOrEmpty( ModelName ) ){
                         throw new ApplicationException( SentinelMessage.GetMessage(SntlMsgId.RemoteNoResponse));

@@ -30,9 +30,9 @@ namespace Calvelin.Scaner.SS
             NewMessages[PortNames.Length]  = "Complete";
             NewPercentages[PortNames.Length]  = 0;
 
-            szId_Complete  = SntlMsgId.DetectedComPort;
-            szId_Failure   = SntlMsgId.DidntDetectComPort;
-            szId_Cancel    = SntlMsgId.ConfirmRestoreSetting;
+            msgId_Complete  = SntlMsgId.DetectedComPort;
+            msgId_Failure   = SntlMsgId.DidntDetectComPort;
+            msgId_Cancel    = SntlMsgId.ConfirmRestoreSetting;
 
             ProgressMessages.Clear();
             ProgressMessages.AddRange( NewMessages );
@@ -65,7 +65,7 @@ namespace Calvelin.Scaner.SS
                     Rmt.Open( port );
 
                     // COMポート　調査開始
-                    Rmt.dummy();
+                    Rmt.SendEmptyCommand();
                     detectedModelName = Rmt.GetModelName();
                 }
                 catch( Exception ){
