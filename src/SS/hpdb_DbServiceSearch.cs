@@ -50,7 +50,7 @@ namespace Calvelin.Scaner.SS {
             }
         }
         private ss_ServiceBank SearchBank(int bankno) {
-            if (1 <= bankno && bankno <= 10) {
+            if (DEFINE.MinServiceBankIndex <= bankno && bankno <= DEFINE.MaxServiceBankIndex) {
                 return this.BankList[bankno - 1];
             }
             return null;

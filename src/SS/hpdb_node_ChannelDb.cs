@@ -9,10 +9,10 @@ namespace Calvelin.Scaner.SS {
             this.Sdbn_Level = SDBN_LEVEL.Root;
             // バンク初期化
             this.SystemList.Clear();
-            for (int iBank = 0; iBank < 10; iBank++) {
+            for (int iBank = 0; iBank < DEFINE.NumberOfScanBanks; iBank++) {
                 hpdbConventional bank = new hpdbConventional(this);
-                for (int iChannel = 0; iChannel < 30; iChannel++) {
-                    int iChNo = iBank * 30 + iChannel + 1;
+                for (int iChannel = 0; iChannel < DEFINE.NumberOfChannelsPerBank; iChannel++) {
+                    int iChNo = iBank * DEFINE.NumberOfChannelsPerBank + iChannel + 1;
                     hpdbCFrequency channel = new hpdbCFrequency(bank);
                     channel.GridRowHeader = "CH" + iChNo.ToString("d3");
                     channel.MyId.Value = iChNo;
@@ -22,8 +22,8 @@ namespace Calvelin.Scaner.SS {
             }
 
             // バンクロックアウト配列
-            CheckBoxItem[] lockouts = new CheckBoxItem[10];
-            for (int iBank = 0; iBank < 10; iBank++) {
+            CheckBoxItem[] lockouts = new CheckBoxItem[DEFINE.NumberOfScanBanks];
+            for (int iBank = 0; iBank < DEFINE.NumberOfScanBanks; iBank++) {
                 lockouts[iBank] = this.SystemList[iBank].Lockout;
                 this.SystemList[iBank].Lockout.Title = "Bank " + (iBank + 1).ToString();
                 this.SystemList[iBank].NameTag.FromFile("Bank " + (iBank + 1).ToString());
@@ -61,7 +61,7 @@ namespace Calvelin.Scaner.SS {
         }
 
         public override void ReadFromTarget(System.ComponentModel.BackgroundWorker worker, System.ComponentModel.DoWorkEventArgs e, Remote rmt) {
-            const int maxval = 300;
+            const int maxval = DEFINE.NumberOfScanChannels;
             int oldpercent = 0;
             int count      = 0;
 
@@ -88,7 +88,7 @@ namespace Calvelin.Scaner.SS {
             return;
         }
         public override void WriteToTarget(System.ComponentModel.BackgroundWorker worker, System.ComponentModel.DoWorkEventArgs e, Remote rmt) {
-            const int maxval = 300;
+            const int maxval = DEFINE.NumberOfScanChannels;
             int oldpercent   = 0;
             int count        = 0;
 
@@ -121,7 +121,7 @@ namespace Calvelin.Scaner.SS {
         /// <param name="index"></param>
         /// <returns></returns>
         private hpdbConventional GetBank(int index) {
-            if (1 <= index && index <= 10) {
+            if (DEFINE.MinScanBankIndex <= index && index <= DEFINE.MaxScanBankIndex) {
                 index--;
                 return this.SystemList[index] as hpdbConventional;
             }
@@ -134,10 +134,10 @@ namespace Calvelin.Scaner.SS {
         /// <param name="index"></param>
         /// <returns></returns>
         private hpdbCFrequency GetChannel(int index) {
-            if (1 <= index && index <= 300) {
+            if (DEFINE.MinChannelIndex <= index && index <= DEFINE.MaxChannelIndex) {
                 index--;
-                int iBank = index / 30;
-                index -= iBank * 30;
+                int iBank = index / DEFINE.NumberOfChannelsPerBank;
+                index -= iBank * DEFINE.NumberOfChannelsPerBank;
                 hpdbConventional bank = this.SystemList[iBank] as hpdbConventional;
                 return bank.ChannelList[index];
             }

@@ -4,8 +4,8 @@ namespace Calvelin.Scaner.SS {
     /// </summary>
     public class IdItem : NumericalItem {
         public IdItem(ParamDb_Node owner) : base(owner) {
-            this.MinValue = 1;
-            this.MaxValue = 300;
+            this.MinValue = DEFINE.MinChannelIndex;
+            this.MaxValue = DEFINE.MaxChannelIndex;
         }
         public override void FromFile(string sz) {}
     }

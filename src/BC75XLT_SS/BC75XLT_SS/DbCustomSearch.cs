@@ -21,8 +21,8 @@ namespace BC125AT_SS
         {
             this.Sdbn_Level = SDBN_LEVEL.Root;
 
-            CheckBoxItem[] ary_banks = new CheckBoxItem[10];
-            for (int i = 0; i < 10; i++)
+            CheckBoxItem[] ary_banks = new CheckBoxItem[DEFINE.NumberOfCustomRanges];
+            for (int i = 0; i < DEFINE.NumberOfCustomRanges; i++)
             {
                 ss_CustomBank bank = new ss_CustomBank(this);
 
@@ -93,7 +93,7 @@ namespace BC125AT_SS
 
         private ss_CustomBank SearchBank(int bankno)
         {
-            if(1<=bankno && bankno<=10)
+            if(DEFINE.MinCustomBankIndex<=bankno && bankno<=DEFINE.MaxCustomBankIndex)
                 return this.BankList[bankno-1];
 
             return null;
