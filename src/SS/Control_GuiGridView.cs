@@ -72,8 +72,7 @@ namespace Calvelin.Scaner.SS
           ItemClass itemclass = grid[e.ColumnIndex, e.RowIndex].Tag as ItemClass;
           string szCheck = cell.EditedFormattedValue.ToString ();
           szCheck = szCheck.TrimEnd (' ');
-          bool ret = true;
-          ret = itemclass.IsValidated (szCheck);
+          bool ret = itemclass.IsValidated (szCheck);
           if (ret == true) {
             if (itemclass is FrequencyItem) {
               if (itemclass.DuplicationLevel != DuplicateAlert.NoProblem) {
@@ -215,8 +214,7 @@ namespace Calvelin.Scaner.SS
       for (int column = 0; column < control.ColumnCount; column++) {
         ItemClass itemclass = control [column, row].Tag as ItemClass;
         control [column, row].Value = itemclass.ToString ();
-        DataGridViewRow row1 = control.Rows[row];
-        DataGridViewCell cell = row1.Cells[column];
+        DataGridViewCell cell = control.Rows[row].Cells[column];
         DataGridViewCellStyle style = cell.Style;
 
         // -------------------------------------------------------------
@@ -361,7 +359,7 @@ namespace Calvelin.Scaner.SS
       List<int> CHLIST = new List<int>();
       foreach (hpdbConventional system in Database.ChannelDatabase.SystemList) {
         foreach (hpdbCFrequency channel in system.ChannelList) {
-          if (((object)Item != (object)channel.Frequency) && (channel.Frequency.Value == Frequency)) {
+          if ((Item != channel.Frequency) && (channel.Frequency.Value == Frequency)) {
             CHLIST.Add (channel.MyId.Value);
           }
         }

@@ -53,7 +53,7 @@ namespace Calvelin.Scaner.SS {
             return (0U);
         }
         public static decimal ToDecimal(uint freq) {
-            return (decimal)(freq);
+            return freq;
         }
 /// <summary>
 /// 有効な周波数テーブルです

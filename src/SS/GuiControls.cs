@@ -72,7 +72,6 @@ namespace Calvelin.Scaner.SS
             try
             {
                 this.dataGrid.EndEdit();
-                DataGridView dataGrid = this.dataGrid;
 
                 if (dataGrid.GetClipboardContent() == null)
                 {
@@ -99,7 +98,6 @@ namespace Calvelin.Scaner.SS
 
             try
             {
-                DataGridView dataGrid = this.dataGrid;
                 if (dataGrid.Rows.Count > MaxSubItems)
                 {
                     TChildren children = new TChildren();

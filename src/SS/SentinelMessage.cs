@@ -82,7 +82,6 @@ namespace Calvelin.Scaner.SS
 
             MessageBoxButtons buttons;
             MessageBoxIcon icon;
-            System.Windows.Forms.DialogResult result;
             switch (Level)
             {
                 case SntlMsgLevel.Information:
@@ -103,15 +102,14 @@ namespace Calvelin.Scaner.SS
                     icon = MessageBoxIcon.Hand;
                     break;
             }
-            result = MessageBox.Show(Message, caption, buttons, icon);
-            return result;
+            return MessageBox.Show(Message, caption, buttons, icon);
         }
 
         internal static DialogResult ShowSaveConfirmDialog(string Filename)
         {
             if (Database.IsModified())
             {
-                string message = "Save changes to \"" + Filename + "\"?";
+                string message;
                 if (String.IsNullOrEmpty(Filename))
                 {
                     message = "Save changes to File?";
@@ -120,9 +118,8 @@ namespace Calvelin.Scaner.SS
                 {
                     message = "Save changes to \"" + Filename + "\"?";
                 }
-                DialogResult result = MessageBox.Show(message, "BC75XLT SS",
+                return MessageBox.Show(message, "BC75XLT SS",
                     MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
-                return result;
             }
             return DialogResult.No;
         }
@@ -140,7 +137,7 @@ namespace Calvelin.Scaner.SS
             }
             else
             {
-                string message = "Selected " + count.ToString() + " " + delete.Title.ToString() + "(s) will be cleared. OK?";
+                string message = "Selected " + count.ToString() + " " + delete.Title + "(s) will be cleared. OK?";
                
                return MessageBox.Show(
                     message,

@@ -22,7 +22,7 @@ namespace Calvelin.Scaner.SS {
                 Bank.MyId.Value = i + 1;
                 Bank.NameTag.FromFile(ServiceRangeName[i]);
                 this.BankList.Add(Bank);
-                lockouts[i] = Bank.Lockout as CheckBoxItem;
+                lockouts[i] = Bank.Lockout;
                 Bank.Lockout.Title = ServiceRangeName[i];
             }
             SrchBanksAvoid = new CheckBoxListItem(this);

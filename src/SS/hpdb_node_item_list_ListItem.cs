@@ -61,7 +61,7 @@ namespace Calvelin.Scaner.SS {
             for (int I = 0; I < this.table.Length; I++) {
                 if (this.table[I].szDisp == a) {
                     if (this.value != I) {
-                        this.owner.Modified = true; ;
+                        this.owner.Modified = true;
                         this.value = I;
                     }
                     return true;

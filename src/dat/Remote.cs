@@ -223,10 +223,7 @@ namespace Calvelin.Scaner.SS
         private bool ReceivePacket(List<string> Response, bool bCheckResponse )
         {
             bool ret = true;
-            string tmp;
-
-            tmp = ComPort.ReadLine( );
-            string[] responses = tmp.Split(',');
+            string[] responses = ComPort.ReadLine( ).Split(',');
             if( bCheckResponse ){
                 if( ret = (responses.Length >= 2 )){
                     ret = ( responses[1] == "OK" );

@@ -32,9 +32,7 @@ namespace Calvelin.Scaner.SS
             uint Mhz = Frequency / 1000000;
             uint Khz = (Frequency % 1000000) / 10;
 
-            string tmp = string.Format( "{0:D}.{1:D5}", Mhz, Khz );
-
-            return tmp;
+            return string.Format( "{0:D}.{1:D5}", Mhz, Khz );
         }
 
         public override string ToFileString()
@@ -51,7 +49,7 @@ namespace Calvelin.Scaner.SS
             uint Tmp;
             bool ret = System.UInt32.TryParse( sz, out Tmp );
             if( ret == true ){
-                Frequency = (UInt32)Tmp;
+                Frequency = Tmp;
             }
             else{
                 Frequency = 0;
@@ -60,11 +58,7 @@ namespace Calvelin.Scaner.SS
 
         public override string ToRmtString()
         {
-            string tmp;
-
-            tmp = (Frequency/100).ToString("D8");
-
-            return tmp;
+            return (Frequency/100).ToString("D8");
         }
 
         public override void FromRmt( String a )
@@ -110,7 +104,7 @@ namespace Calvelin.Scaner.SS
             }
             uint x;
             if( uint.TryParse(sz, out x )){
-                ret = (uint)x;
+                ret = x;
             }
             return ret;
         }

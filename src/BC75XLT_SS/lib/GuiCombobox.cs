@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace Calvelin.Scaner.SS
@@ -38,9 +37,8 @@ namespace Calvelin.Scaner.SS
                 cmb.BeginUpdate();
 
                 string a = cmb.Text;
-                List<string> Tmp = item.GetGuiChoices();
 
-                cmb.Items.AddRange( Tmp.ToArray() );
+                cmb.Items.AddRange( item.GetGuiChoices().ToArray() );
                 cmb.DropDownStyle = ComboBoxStyle.DropDownList;
                 cmb.Text = a;
 
@@ -50,7 +48,7 @@ namespace Calvelin.Scaner.SS
 
         public void GetFromControl()
         {
-            item.FromGui(control.Text.ToString());
+            item.FromGui(control.Text);
         }
 
         private void EventValidating(object sender, System.ComponentModel.CancelEventArgs e)

@@ -45,13 +45,12 @@ namespace Calvelin.Scaner.SS
         /// <param name="Event"></param>
         public override void AsynchronizeMain( BackgroundWorker Worker, DoWorkEventArgs Event )
         {
-            Remote Rmt = null;
+            Remote Rmt = new Remote();
 
             int Stage = 0;
 
             string detectedModelName = null;
 
-            Rmt = new Remote();
             foreach( string port in PortNames ){
                 Worker.ReportProgress( 0, new Report(Stage++) );
 
