@@ -40,7 +40,7 @@ namespace Calvelin.Scaner.SS {
             return false;
         }
         public static uint ToUInt32(decimal freq) {
-            if (freq < new decimal(4000)) {
+            if (freq >= 0 && freq < new decimal(4000)) {
                 return ((uint)(freq * new decimal(1000) * new decimal(1000)));
             }
             return (3999999999U);

@@ -77,7 +77,7 @@ namespace Calvelin.Scaner.SS {
                     channel.ReadFromTarget(worker, e, rmt);
                     count++;
                     int newpercent = (count*1000) / maxval;
-                    newpercent = (newpercent + newpercent/10) / 10;
+                    newpercent = (newpercent + 5) / 10;
                     if (newpercent > 100) newpercent = 100;
                     if (newpercent != oldpercent) {
                         oldpercent = newpercent;
@@ -104,7 +104,7 @@ namespace Calvelin.Scaner.SS {
                     channel.WriteToTarget(worker, e, rmt);
                     count++;
                     int newpercent = (count*1000) / maxval;
-                    newpercent = (newpercent + newpercent/10) / 10;
+                    newpercent = (newpercent + 5) / 10;
                     if (newpercent > 100) newpercent = 100;
                     if (newpercent != oldpercent) {
                         oldpercent = newpercent;

@@ -71,6 +71,7 @@ namespace BC75XLT_SS.Tests
 
             Assert.Equal(SntlMsgId.InvalidFrequency, panel.AddFrequency(""));
             Assert.Equal(SntlMsgId.InvalidFrequency, panel.AddFrequency("600"));
+            Assert.Equal(SntlMsgId.InvalidFrequency, panel.AddFrequency("-146"));
             Assert.Equal(SntlMsgId.Duplicated_GlobalAvoids, panel.AddFrequency("151.82"));
             for (int i = 2; i < DEFINE.MaxGlobalLockout; i++)
             {

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using BC125AT_SS;
 using Calvelin.Scaner.SS;
 using Xunit;
@@ -97,6 +99,19 @@ namespace BC75XLT_SS.Tests
             Assert.Equal(2, Database.SearchLockouts.FrequenciesList.Count);
             Assert.Equal("151.82000", Database.SearchLockouts.FrequenciesList[0].ToString());
             Assert.Equal("462.56250", Database.SearchLockouts.FrequenciesList[1].ToString());
+
+            // The channels' part of the bar is full only when the last channels are read.
+            List<hpdbCFrequency> channels = Database.ChannelDatabase.SystemList.Cast<hpdbConventional>().SelectMany(b => b.ChannelList).ToList();
+            channels.ForEach(c => c.Frequency.FromGui("146.52"));
+            int readAtFull = 0;
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.WorkerReportsProgress = true;
+            worker.ProgressChanged += (sender, e) => { if (e.ProgressPercentage == 100) readAtFull = channels.Count(c => c.Frequency.ToString() != "146.52000"); };
+            Remote rmt = new Remote();
+            rmt.Open(port);
+            Database.ChannelDatabase.ReadFromTarget(worker, new DoWorkEventArgs(null), rmt);
+            rmt.Close();
+            Assert.InRange(readAtFull, DEFINE.NumberOfScanChannels - 1, DEFINE.NumberOfScanChannels);
         }
 
         [Fact]
